@@ -52,7 +52,7 @@ public class GameTests
         return Host.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
     }
 
-    static Props[] Props()
+    static Props[] FallingProps()
     {
         return GameObject.FindGameObjectsWithTag("Props").Select(g => g.GetComponent<Props>()).ToArray();
     }
@@ -117,14 +117,14 @@ public class GameTests
     {
         Play(spawn: true);
         Host.Run(0.9f);
-        Assert.Empty(Props());
+        Assert.Empty(FallingProps());
         Host.Run(0.2f);
-        var box = Props().Single(p => p.pTag == global::Props.PROP_TAG.BOX).transform.position.x;
-        var circle = Props().Single(p => p.pTag == global::Props.PROP_TAG.CIRCLE).transform.position.x;
+        var box = FallingProps().Single(p => p.pTag == Props.PROP_TAG.BOX).transform.position.x;
+        var circle = FallingProps().Single(p => p.pTag == Props.PROP_TAG.CIRCLE).transform.position.x;
         Assert.Contains(box, new[] { -180f, -60f, 60f });
         Assert.NotEqual(box, circle);
         Host.Run(4.8f);
-        Assert.Equal(160, Props().Max(p => p.speed));
+        Assert.Equal(160, FallingProps().Max(p => p.speed));
     }
 
     [Fact]
@@ -133,7 +133,7 @@ public class GameTests
         Drop(Play().Circle, -60);
         Host.Run(1);
         Assert.Equal("1", Text("Score"));
-        Assert.Empty(Props());
+        Assert.Empty(FallingProps());
         Assert.Contains("sound play PickupSound", output.ToString());
     }
 
