@@ -30,9 +30,9 @@ public class Car : MonoBehaviour {
 
     public void MoveLeft()
     {
-        // Bounds are checked on the current x, not the lane index, so MinX, MaxX and MoveDelta
-        // must allow exactly lanes 0 to 3.
-        if (transform.position.x - MoveDelta > MinX)
+        // Bounds are checked on the current lane's x, not the car's x mid-tween, so MinX, MaxX and
+        // MoveDelta must allow exactly lanes 0 to 3.
+        if (PositionArrayX[currentPosition] - MoveDelta > MinX)
         {
             currentPosition--;
             // Removes any running tween so a fast second tap restarts from the current spot
@@ -48,7 +48,7 @@ public class Car : MonoBehaviour {
 
     public void MoveRight()
     {
-        if (transform.position.x + MoveDelta < MaxX)
+        if (PositionArrayX[currentPosition] + MoveDelta < MaxX)
         {
             currentPosition++;
             Destroy(GetComponent<iTween>());

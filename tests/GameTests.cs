@@ -104,6 +104,7 @@ public class GameTests
     {
         Play();
         var car = Find<Car>().transform;
+        Tap("MoveLeftPressed"); // the loop's first tap comes a frame later, with the car barely moved
         foreach (var (press, lane) in new[] { ("Left", -180), ("Left", -180), ("Right", -60), ("Right", 60), ("Right", 180), ("Right", 180) })
         {
             Tap("Move" + press + "Pressed");
