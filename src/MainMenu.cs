@@ -53,7 +53,7 @@ public class MainMenu : MonoBehaviour
             muteBtn.color = new Color(255, 255, 255);
             PlayerPrefs.SetInt("mute", 0);
             Constant.mute = false;
-            
+            GetComponent<AudioSource>().Play();
             
         }
     }

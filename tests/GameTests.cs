@@ -236,6 +236,9 @@ public class GameTests
 
         Application.LoadLevel("MainMenu");
         Host.Frame();
+        Host.Frame();
+        Tap("onMutePressed");
+        Assert.True(output.ToString().LastIndexOf("sound play MainMenu") > output.ToString().IndexOf("sound stop MainMenu"));
         Tap("Reset");
         Assert.Equal(-1, PlayerPrefs.GetInt("mute", -1));
         Assert.Equal(-1, PlayerPrefs.GetInt(Constant.ScoreKey, -1));
