@@ -38,10 +38,12 @@ public class PropSpawner : MonoBehaviour
                 boxLane = SpawnBox();
                 SpawnCircle(boxLane);
                 // Every 5 spawns the interval shrinks by 0.2 s and prop speed rises by 40; e.g.
-                // after 10 spawns, interval is 0.4 s shorter and props move 80 faster.
+                // after 10 spawns, interval is 0.4 s shorter and props move 80 faster. The interval
+                // only shrinks while the wait stays above zero.
                 if (iterations % 5 == 0)
                 {
-                    intervalDelta +=0.2f;
+                    if (intervalDelta + 0.2f < interval)
+                        intervalDelta +=0.2f;
                     propSpeedDelta += 40;
                 }
             }
