@@ -64,8 +64,8 @@ public class AdManager
 	public const string PH_ADTAG = "mopub";
 
     /// <summary>
-    /// One shared interstitial; each RequestAdMobInterstitial replaces it with a fresh instance and
-    /// handlers.
+    /// One shared interstitial; each RequestAdMobInterstitial destroys it and replaces it with a
+    /// fresh instance and handlers.
     /// </summary>
     static InterstitialAd interstitial;
     public static bool Islaunched;
@@ -106,12 +106,14 @@ public class AdManager
     static BannerView bannerView = null;
 
     /// <summary>
-    /// Each call creates a new BannerView without hiding or destroying the previous one.
+    /// Each call destroys the previous BannerView and creates a new one.
     /// </summary>
     public static void RequestAdmobBanner()
     {
         if (AdsRemoved)
             return;
+        if (bannerView != null)
+            bannerView.Destroy();
         bannerView = new BannerView(AdMob_BannerAd, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         // Load the banner with the request.
@@ -235,11 +237,13 @@ public class AdManager
     }
 
     /// <summary>
-    /// Handlers are attached to the new instance only, so events from a replaced interstitial no
-    /// longer reach here.
+    /// The replaced interstitial is destroyed with its handlers, so its events no longer reach
+    /// here.
     /// </summary>
     public static void RequestAdMobInterstitial ()
     {
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(AdMob_AllInterstitial);
         // Register for ad events.
         interstitial.AdFailedToLoad += AdFailedToLoad;

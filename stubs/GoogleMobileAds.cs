@@ -45,6 +45,11 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("ad: banner hidden");
         }
+
+        public void Destroy()
+        {
+            Console.WriteLine("ad: banner destroyed");
+        }
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
@@ -91,6 +96,11 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("ad: interstitial shown");
             AdOpened?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            Console.WriteLine("ad: interstitial destroyed");
         }
     }
 }
