@@ -84,7 +84,7 @@ public class Car : MonoBehaviour {
                 // otherwise end the run.
                 Destroy(pObj.gameObject);
                 mHud.addScore(1);
-                GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>().carHitSound();
+                GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>().pickupSound();
             }
             else
             {

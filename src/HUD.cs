@@ -36,7 +36,7 @@ public class HUD : MonoBehaviour
     {
         if (!isGameOver)
         {
-            GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>().scoreIncreaseSound();
+            GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>().gameOverSound();
             isGameOver = true;
             spawner.Pause = true;
             emptyCollder.SetActive(true);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class SoundManager : MonoBehaviour
 {
     /// <summary>
-    /// Index 0 is the game-over sound and index 1 the pickup sound, as the methods below use them.
+    /// Index 0 is the game-over sound and index 1 the pickup sound.
     /// </summary>
     public AudioSource[] SoundsArray;
 	// Use this for initialization
@@ -18,13 +18,13 @@ public class SoundManager : MonoBehaviour
 	
 	}
 
-    public void carHitSound()
+    public void pickupSound()
     {
         if (!Constant.mute)
             SoundsArray[1].Play();
     }
 
-    public void scoreIncreaseSound()
+    public void gameOverSound()
     {
         if (!Constant.mute)
             SoundsArray[0].Play();
