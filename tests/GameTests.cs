@@ -1,4 +1,4 @@
-// One short test a job, through the player's own scenes; the engine is global, so one test at a time.
+// Tests through the player's own scenes; the engine is global, so one test at a time.
 using System.IO;
 using System.Linq;
 using GoogleMobileAds.Api;
