@@ -11,7 +11,7 @@ public class AnimatedMoveToPosition : MonoBehaviour
 
     	
 		public Vector3 positionTarget ;
-	    private Vector3 positionOrignal ;
+	    private Vector3 positionOriginal ;
 
 	    public float time = 1;
 
@@ -29,7 +29,7 @@ public class AnimatedMoveToPosition : MonoBehaviour
 		{
 			// Captured once in Awake, so the reset target is the position at load, not at each
 			// enable.
-			positionOrignal = transform.localPosition;
+			positionOriginal = transform.localPosition;
 		
 		}
 
@@ -56,7 +56,7 @@ public class AnimatedMoveToPosition : MonoBehaviour
 				// Stops a running tween first, otherwise it could keep moving the object after the
 				// reset.
 				iTween.Stop(gameObject);
-				transform.localPosition = positionOrignal;
+				transform.localPosition = positionOriginal;
 			}
 	   }
 

@@ -40,8 +40,8 @@ public class HUD : MonoBehaviour
             isGameOver = true;
             spawner.Pause = true;
             emptyCollder.SetActive(true);
-            int hieghestScore = PlayerPrefs.GetInt(Constant.ScoreKey, 0);
-            if (score > hieghestScore)
+            int highestScore = PlayerPrefs.GetInt(Constant.ScoreKey, 0);
+            if (score > highestScore)
             {
                 PlayerPrefs.SetInt(Constant.ScoreKey, score);
             }
